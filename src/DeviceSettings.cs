@@ -1,0 +1,264 @@
+using System;
+using System.ComponentModel;
+
+namespace ESMConfigurator
+{
+    /// <summary>
+    /// Exposes the module's settings as properties so a PropertyGrid can edit them. DisplayName,
+    /// Category and Description set the label, the group and the help text that the grid shows.
+    /// </summary>
+    class DeviceSettings
+    {
+        private ParameterCollection parameters;
+
+
+        public DeviceSettings(string text)        {          }
+        public void ProcessResponse(string response)    { }
+        public string ReadResponse()    { return null; }
+
+
+        /// <summary>
+        /// A string property, so the grid does not itself limit the input to four digits.
+        /// </summary>
+        [DisplayName("PIN-код")]
+        [Description("PIN-код GSM-модуля: 4 цифры")]
+        [Category("Доступ")]
+        public string GsmPin { set { }  get { return null; } }
+
+
+        /// <summary>
+        /// Flag properties use BoolTextConverter so the grid shows its own text in place of the
+        /// default True/False.
+        /// </summary>
+        [Category("Доступ")]
+        [DisplayName("Использовать PIN-код в меню")]
+        [Description("Вводить PIN-код при входе в меню Блокировка и Настройки")]
+        [TypeConverter(typeof(BoolTextConverter))]
+        public bool UsePINInMenu { set { }  get { return true; } }
+
+
+        /// <summary>
+        /// The Abonent 1 slot is the main subscriber, as its description says.
+        /// </summary>
+        [Category("Доступ")]
+        [DisplayName("Абонент 1")]
+        [Description("Телефон первого абонента. Первый абонент является основным в системе: он может регистрировать других абонентов")]
+        public string UserNumber1 { set { }  get { return null; } }
+
+
+        [Category("Доступ")]
+        [DisplayName("Абонент 2")]
+        [Description("Телефон второго абонента")]
+        public string UserNumber2 { set { } get { return null; } }
+
+
+        [Category("Доступ")]
+        [DisplayName("Абонент 3")]
+        [Description("Телефон третьего абонента")]
+        public string UserNumber3 { set { } get { return null; } }
+
+
+        [Category("Доступ")]
+        [DisplayName("Абонент 4")]
+        [Description("Телефон четвертого абонента")]
+        public string UserNumber4 { set { } get { return null; } }
+
+
+        [Category("Оповещения")]
+        [DisplayName("Использовать SMS для оповещения")]
+        [Description("Использовать SMS для отправки тревожних оповещений")]
+        [TypeConverter(typeof(BoolTextConverter))]
+        public bool UseSMS { set { } get { return true; } }
+
+
+        [Category("Оповещения")]
+        [DisplayName("Пересылать принятые SMS")]
+        [Description("Пересылать принятые SMS на телефон Абонент 1")]
+        [TypeConverter(typeof(BoolTextConverter))]
+        public bool SMSRedirection { set { } get { return true; } }
+
+
+        /// <summary>
+        /// Being a byte, this value cannot go below 0 or above 255 in the grid.
+        /// </summary>
+        [Category("Оповещения")]
+        [DisplayName("Попыток дозвона при оповещении")]
+        [Description("Количество попыток дозвона при тревожном оповещении, если абонент занят, не доступен или не поднял трубку")]
+        public byte CallAttempts { set { } get { return 0; } }
+
+
+
+        /// <summary>
+        /// CanSpeedConverter supplies a fixed drop-down list, and the grid accepts only values from
+        /// that list.
+        /// </summary>
+        [Category("Подключение")]
+        [DisplayName("Скорость CAN")]
+        [Description("Скорость CAN-шины автомобиля: Авто, 500, 100")]
+        [TypeConverter(typeof(CanSpeedConverter))]
+        public ushort CanSpeed { set { } get { return 0; } }
+
+
+        /// <summary>
+        /// UShortConverter overrides ConvertFrom, which controls how typed text becomes the ushort
+        /// id.
+        /// </summary>
+        [Category("Подключение")]
+        [DisplayName("Идентификатор CAN")]
+        [Description("Идентификатор GSM-модуля в CAN-шине автомобиля")]
+        [TypeConverter(typeof(UShortConverter))]
+        public ushort CanModuleId { set { } get { return 0; } }
+
+
+        /// <summary>
+        /// The 0 to 9 scale comes from the description only. The byte type still allows values up
+        /// to 255.
+        /// </summary>
+        [Description("Чувствительность датчика удара:\n 0 - датчик выключен,\n 1 - минимальная,\n 9 - максимальная")]
+        [DisplayName("Чувствительность: удар")]
+        [Category("Охрана")]
+        public byte KickSens { set { } get { return 0; } }
+
+
+        [Description("Чувствительность датчика перемещения:\n 0 - датчик выключен,\n 1 - минимальная,\n 9 - максимальная")]
+        [DisplayName("Чувствительность: перемещение")]
+        [Category("Охрана")]
+        public byte MoveSens { set { } get { return 0; } }
+
+
+        [Description("Чувствительность датчика подъема:\n 0 - датчик выключен,\n 1 - минимальная,\n 9 - максимальная")]
+        [DisplayName("Чувствительность: подъем")]
+        [Category("Охрана")]
+        public byte SlopeSens { set { } get { return 0; } }
+
+
+        /// <summary>
+        /// Value is in millivolts, so a 12 V threshold is entered as 12000.
+        /// </summary>
+        [Description("Напряжение низкого заряда батареи в милливольтах")]
+        [DisplayName("Напряжение низкого заряда батареи, мв")]
+        [Category("Другое")]
+        [TypeConverter(typeof(UShortConverter))]
+        public ushort BatteryLowVoltage { set { } get { return 0; } }
+
+
+        /// <summary>
+        /// Signed so that the correction can be negative. For example, a real 12.6 V against a
+        /// displayed 12.4 V gives 200. A real 12.4 V against a displayed 12.6 V gives -200.
+        /// </summary>
+        [Description("Напряжение калибровки батареи в милливольтах. Расчитывается как разница между реальным напряжением на аккумуляторе и напряжением, отображаемым модулем")]
+        [DisplayName("Калибровка напряжения батареи, мв")]
+        [Category("Другое")]
+        public short BatteryVoltageCalibration { set { } get { return 0; } }
+
+
+        [Description("Команда USSD, передаваемая мобильному оператору для запроса баланса")]
+        [DisplayName("Команда запроса баланса")]
+        [Category("Доступ")]
+        public string Balans { set { } get { return null; } }
+
+
+
+        /// <summary>
+        /// In these descriptions, \r starts a new line of help text in the grid.
+        /// </summary>
+        [Description("APN оператора мобильной связи (оператор - обычное значение):\rMegafon - internet")]
+        [DisplayName("APN")]
+        [Category("Сеть")]
+        public string APN { set { } get { return null; } }
+
+
+        [Description("Имя пользователя APN оператора мобильной связи (оператор - обычное значение):\rMegafon - пустой")]
+        [DisplayName("APN пользователь")]
+        [Category("Сеть")]
+        public string APNUser { set { } get { return null; } }
+
+
+        [Description("Пароль пользователя APN оператора мобильной связи (оператор - обычное значение):\rMegafon - пустой")]
+        [DisplayName("APN пароль")]
+        [Category("Сеть")]
+        public string APNPassword { set { } get { return null; } }
+
+
+        [Description("Основной сервер DNS (обычно 8.8.8.8)")]
+        [DisplayName("DNS 1")]
+        [Category("Сеть")]
+        public string PrimaryDNS { set { } get { return null; } }
+
+
+        [Description("Запасной сервер DNS (обычно 8.8.4.4)")]
+        [DisplayName("DNS 2")]
+        [Category("Сеть")]
+        public string SecondaryDNS { set { } get { return null; } }
+
+
+        [Description("Использовать SSL при обмене по GPRS")]
+        [DisplayName("Использовать шифрование")]
+        [Category("Сеть")]
+        [TypeConverter(typeof(BoolTextConverter))]
+        public bool IPUseSSL { set { } get { return true; } }
+
+
+        [Description("Адрес или имя сервера")]
+        [DisplayName("Адрес сервера")]
+        [Category("Сеть")]
+        public string IPServerAddress { set { } get { return null; } }
+
+
+        /// <summary>
+        /// A ushort covers the full TCP port range of 0 to 65535.
+        /// </summary>
+        [Description("Номер порта сервера")]
+        [DisplayName("Порт сервера")]
+        [Category("Сеть")]
+        [TypeConverter(typeof(UShortConverter))]
+        public ushort IPServerPort { set { } get { return 0; } }
+
+
+        [Description("Имя пользователя на сервере")]
+        [DisplayName("Имя пользователя")]
+        [Category("Сеть")]
+        public string IPServerUser { set { } get { return null; } }
+
+
+        [Description("Пароль пользователя на сервере")]
+        [DisplayName("Пароль пользователя")]
+        [Category("Сеть")]
+        public string IPServerPassword { set { } get { return null; } }
+
+
+
+        /// <summary>
+        /// Replaces the default boolean text shown and parsed by the grid, in both directions.
+        /// </summary>
+        private class BoolTextConverter : BooleanConverter
+        {
+            public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType) { return null; }
+            public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value) { return null; }
+        }
+
+        private class UShortConverter : UInt16Converter
+        {
+            public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value) { return null; }
+        }
+
+        /// <summary>
+        /// Standard values are supported and exclusive, so the grid shows a list and rejects any
+        /// other entry.
+        /// </summary>
+        private class CanSpeedConverter : UInt16Converter
+        {
+            public override bool GetStandardValuesSupported(ITypeDescriptorContext context) { return true; }
+            public override bool GetStandardValuesExclusive(ITypeDescriptorContext context) { return true; }
+            public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context) { return null; }
+
+            /// <summary>
+            /// ConvertTo and ConvertFrom are overridden together so that displayed text and the
+            /// stored ushort map to each other.
+            /// </summary>
+            public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType) { return null; }
+            public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value) { return null; }
+        }
+
+    }
+}
