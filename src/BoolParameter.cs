@@ -4,9 +4,19 @@ namespace ESMConfigurator
     {
         private bool value;
         private bool defaultValue;
-        public override bool Validate(string text)    { return true; }
-        public override string Serialize()    { return null; }
-        public override bool TryAssign(string text)    { return true; }
-        public bool Enabled { get { return true; } set { } }
+        public BoolParameter(string name, bool defaultValue) : base(name) { this.defaultValue = defaultValue; value = defaultValue; }
+        public override bool Validate(string text)    { return text == "0" || text == "1"; }
+        public override string Serialize()    { return isEnabled ? label + (value ? "=1" : "=0") : null; }
+        public override bool TryAssign(string text)
+        {
+            string valueText;
+            if (!TryExtractValue(text, out valueText) || !Validate(valueText))
+            {
+                return false;
+            }
+            Enabled = valueText == "1";
+            return true;
+        }
+        public bool Enabled { get { return value; } set { this.value = value; isEnabled = true; } }
     }
 }

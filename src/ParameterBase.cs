@@ -1,3 +1,5 @@
+using System;
+
 namespace ESMConfigurator
 {
     /// <summary>
@@ -9,9 +11,13 @@ namespace ESMConfigurator
         protected string label;
         protected bool isEnabled;
 
-        public ParameterBase(string name)    {      }
-        protected bool TryExtractValue(string text, out string value)    { value = null; return true; }
-        public string Label { get { return null; } }
+        public ParameterBase(string name)    { label = name; }
+        protected bool TryExtractValue(string text, out string value)
+        {
+            value = text.StartsWith(label + "=", StringComparison.Ordinal) ? text.Substring(label.Length + 1) : null;
+            return value != null;
+        }
+        public string Label { get { return label; } }
         /// <summary>
         /// Subclasses override this to check raw text for their own type and range without storing
         /// it.

@@ -1,0 +1,12 @@
+using System;
+
+namespace ESMConfigurator
+{
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+        }
+    }
+}
