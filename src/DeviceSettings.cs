@@ -1,5 +1,7 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
+using System.Runtime.CompilerServices;
 
 namespace ESMConfigurator
 {
@@ -12,9 +14,31 @@ namespace ESMConfigurator
         private ParameterCollection parameters;
 
 
-        public DeviceSettings(string text)        {          }
-        public void ProcessResponse(string response)    { }
-        public string ReadResponse()    { return null; }
+        public DeviceSettings(string text)        { parameters = new ParameterCollection(); ProcessResponse(text); }
+        public void ProcessResponse(string response)
+        {
+            if (string.IsNullOrEmpty(response))
+            {
+                return;
+            }
+            foreach (string line in response.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                ParameterBase parameter = parameters.FindParameter(line.Split('=')[0]);
+                if (parameter != null)
+                {
+                    parameter.TryAssign(line);
+                }
+            }
+        }
+        public string ReadResponse()    { return parameters.ToText(); }
+
+        /// <summary>
+        /// The parameter labelled with the calling property's name.
+        /// </summary>
+        private T Parameter<T>([CallerMemberName] string name = null) where T : ParameterBase
+        {
+            return (T)parameters.FindParameter(name);
+        }
 
 
         /// <summary>
@@ -23,7 +47,7 @@ namespace ESMConfigurator
         [DisplayName("PIN-код")]
         [Description("PIN-код GSM-модуля: 4 цифры")]
         [Category("Доступ")]
-        public string GsmPin { set { }  get { return null; } }
+        public string GsmPin { set { Parameter<StringParameter>().Value = value; }  get { return Parameter<StringParameter>().Value; } }
 
 
         /// <summary>
@@ -34,7 +58,7 @@ namespace ESMConfigurator
         [DisplayName("Использовать PIN-код в меню")]
         [Description("Вводить PIN-код при входе в меню Блокировка и Настройки")]
         [TypeConverter(typeof(BoolTextConverter))]
-        public bool UsePINInMenu { set { }  get { return true; } }
+        public bool UsePINInMenu { set { Parameter<BoolParameter>().Enabled = value; }  get { return Parameter<BoolParameter>().Enabled; } }
 
 
         /// <summary>
@@ -43,39 +67,39 @@ namespace ESMConfigurator
         [Category("Доступ")]
         [DisplayName("Абонент 1")]
         [Description("Телефон первого абонента. Первый абонент является основным в системе: он может регистрировать других абонентов")]
-        public string UserNumber1 { set { }  get { return null; } }
+        public string UserNumber1 { set { Parameter<StringParameter>().Value = value; }  get { return Parameter<StringParameter>().Value; } }
 
 
         [Category("Доступ")]
         [DisplayName("Абонент 2")]
         [Description("Телефон второго абонента")]
-        public string UserNumber2 { set { } get { return null; } }
+        public string UserNumber2 { set { Parameter<StringParameter>().Value = value; } get { return Parameter<StringParameter>().Value; } }
 
 
         [Category("Доступ")]
         [DisplayName("Абонент 3")]
         [Description("Телефон третьего абонента")]
-        public string UserNumber3 { set { } get { return null; } }
+        public string UserNumber3 { set { Parameter<StringParameter>().Value = value; } get { return Parameter<StringParameter>().Value; } }
 
 
         [Category("Доступ")]
         [DisplayName("Абонент 4")]
         [Description("Телефон четвертого абонента")]
-        public string UserNumber4 { set { } get { return null; } }
+        public string UserNumber4 { set { Parameter<StringParameter>().Value = value; } get { return Parameter<StringParameter>().Value; } }
 
 
         [Category("Оповещения")]
         [DisplayName("Использовать SMS для оповещения")]
         [Description("Использовать SMS для отправки тревожних оповещений")]
         [TypeConverter(typeof(BoolTextConverter))]
-        public bool UseSMS { set { } get { return true; } }
+        public bool UseSMS { set { Parameter<BoolParameter>().Enabled = value; } get { return Parameter<BoolParameter>().Enabled; } }
 
 
         [Category("Оповещения")]
         [DisplayName("Пересылать принятые SMS")]
         [Description("Пересылать принятые SMS на телефон Абонент 1")]
         [TypeConverter(typeof(BoolTextConverter))]
-        public bool SMSRedirection { set { } get { return true; } }
+        public bool SMSRedirection { set { Parameter<BoolParameter>().Enabled = value; } get { return Parameter<BoolParameter>().Enabled; } }
 
 
         /// <summary>
@@ -84,7 +108,7 @@ namespace ESMConfigurator
         [Category("Оповещения")]
         [DisplayName("Попыток дозвона при оповещении")]
         [Description("Количество попыток дозвона при тревожном оповещении, если абонент занят, не доступен или не поднял трубку")]
-        public byte CallAttempts { set { } get { return 0; } }
+        public byte CallAttempts { set { Parameter<ByteParameter>().Value = value; } get { return Parameter<ByteParameter>().Value; } }
 
 
 
@@ -96,7 +120,7 @@ namespace ESMConfigurator
         [DisplayName("Скорость CAN")]
         [Description("Скорость CAN-шины автомобиля: Авто, 500, 100")]
         [TypeConverter(typeof(CanSpeedConverter))]
-        public ushort CanSpeed { set { } get { return 0; } }
+        public ushort CanSpeed { set { Parameter<UShortParameter>().Value = value; } get { return Parameter<UShortParameter>().Value; } }
 
 
         /// <summary>
@@ -107,7 +131,7 @@ namespace ESMConfigurator
         [DisplayName("Идентификатор CAN")]
         [Description("Идентификатор GSM-модуля в CAN-шине автомобиля")]
         [TypeConverter(typeof(UShortConverter))]
-        public ushort CanModuleId { set { } get { return 0; } }
+        public ushort CanModuleId { set { Parameter<UShortParameter>().Value = value; } get { return Parameter<UShortParameter>().Value; } }
 
 
         /// <summary>
@@ -117,19 +141,19 @@ namespace ESMConfigurator
         [Description("Чувствительность датчика удара:\n 0 - датчик выключен,\n 1 - минимальная,\n 9 - максимальная")]
         [DisplayName("Чувствительность: удар")]
         [Category("Охрана")]
-        public byte KickSens { set { } get { return 0; } }
+        public byte KickSens { set { Parameter<ByteParameter>().Value = value; } get { return Parameter<ByteParameter>().Value; } }
 
 
         [Description("Чувствительность датчика перемещения:\n 0 - датчик выключен,\n 1 - минимальная,\n 9 - максимальная")]
         [DisplayName("Чувствительность: перемещение")]
         [Category("Охрана")]
-        public byte MoveSens { set { } get { return 0; } }
+        public byte MoveSens { set { Parameter<ByteParameter>().Value = value; } get { return Parameter<ByteParameter>().Value; } }
 
 
         [Description("Чувствительность датчика подъема:\n 0 - датчик выключен,\n 1 - минимальная,\n 9 - максимальная")]
         [DisplayName("Чувствительность: подъем")]
         [Category("Охрана")]
-        public byte SlopeSens { set { } get { return 0; } }
+        public byte SlopeSens { set { Parameter<ByteParameter>().Value = value; } get { return Parameter<ByteParameter>().Value; } }
 
 
         /// <summary>
@@ -139,7 +163,7 @@ namespace ESMConfigurator
         [DisplayName("Напряжение низкого заряда батареи, мв")]
         [Category("Другое")]
         [TypeConverter(typeof(UShortConverter))]
-        public ushort BatteryLowVoltage { set { } get { return 0; } }
+        public ushort BatteryLowVoltage { set { Parameter<UShortParameter>().Value = value; } get { return Parameter<UShortParameter>().Value; } }
 
 
         /// <summary>
@@ -149,13 +173,13 @@ namespace ESMConfigurator
         [Description("Напряжение калибровки батареи в милливольтах. Расчитывается как разница между реальным напряжением на аккумуляторе и напряжением, отображаемым модулем")]
         [DisplayName("Калибровка напряжения батареи, мв")]
         [Category("Другое")]
-        public short BatteryVoltageCalibration { set { } get { return 0; } }
+        public short BatteryVoltageCalibration { set { Parameter<ShortParameter>().Value = value; } get { return Parameter<ShortParameter>().Value; } }
 
 
         [Description("Команда USSD, передаваемая мобильному оператору для запроса баланса")]
         [DisplayName("Команда запроса баланса")]
         [Category("Доступ")]
-        public string Balans { set { } get { return null; } }
+        public string Balans { set { Parameter<StringParameter>().Value = value; } get { return Parameter<StringParameter>().Value; } }
 
 
 
@@ -165,44 +189,44 @@ namespace ESMConfigurator
         [Description("APN оператора мобильной связи (оператор - обычное значение):\rMegafon - internet")]
         [DisplayName("APN")]
         [Category("Сеть")]
-        public string APN { set { } get { return null; } }
+        public string APN { set { Parameter<StringParameter>().Value = value; } get { return Parameter<StringParameter>().Value; } }
 
 
         [Description("Имя пользователя APN оператора мобильной связи (оператор - обычное значение):\rMegafon - пустой")]
         [DisplayName("APN пользователь")]
         [Category("Сеть")]
-        public string APNUser { set { } get { return null; } }
+        public string APNUser { set { Parameter<StringParameter>().Value = value; } get { return Parameter<StringParameter>().Value; } }
 
 
         [Description("Пароль пользователя APN оператора мобильной связи (оператор - обычное значение):\rMegafon - пустой")]
         [DisplayName("APN пароль")]
         [Category("Сеть")]
-        public string APNPassword { set { } get { return null; } }
+        public string APNPassword { set { Parameter<StringParameter>().Value = value; } get { return Parameter<StringParameter>().Value; } }
 
 
         [Description("Основной сервер DNS (обычно 8.8.8.8)")]
         [DisplayName("DNS 1")]
         [Category("Сеть")]
-        public string PrimaryDNS { set { } get { return null; } }
+        public string PrimaryDNS { set { Parameter<StringParameter>().Value = value; } get { return Parameter<StringParameter>().Value; } }
 
 
         [Description("Запасной сервер DNS (обычно 8.8.4.4)")]
         [DisplayName("DNS 2")]
         [Category("Сеть")]
-        public string SecondaryDNS { set { } get { return null; } }
+        public string SecondaryDNS { set { Parameter<StringParameter>().Value = value; } get { return Parameter<StringParameter>().Value; } }
 
 
         [Description("Использовать SSL при обмене по GPRS")]
         [DisplayName("Использовать шифрование")]
         [Category("Сеть")]
         [TypeConverter(typeof(BoolTextConverter))]
-        public bool IPUseSSL { set { } get { return true; } }
+        public bool IPUseSSL { set { Parameter<BoolParameter>().Enabled = value; } get { return Parameter<BoolParameter>().Enabled; } }
 
 
         [Description("Адрес или имя сервера")]
         [DisplayName("Адрес сервера")]
         [Category("Сеть")]
-        public string IPServerAddress { set { } get { return null; } }
+        public string IPServerAddress { set { Parameter<StringParameter>().Value = value; } get { return Parameter<StringParameter>().Value; } }
 
 
         /// <summary>
@@ -212,19 +236,19 @@ namespace ESMConfigurator
         [DisplayName("Порт сервера")]
         [Category("Сеть")]
         [TypeConverter(typeof(UShortConverter))]
-        public ushort IPServerPort { set { } get { return 0; } }
+        public ushort IPServerPort { set { Parameter<UShortParameter>().Value = value; } get { return Parameter<UShortParameter>().Value; } }
 
 
         [Description("Имя пользователя на сервере")]
         [DisplayName("Имя пользователя")]
         [Category("Сеть")]
-        public string IPServerUser { set { } get { return null; } }
+        public string IPServerUser { set { Parameter<StringParameter>().Value = value; } get { return Parameter<StringParameter>().Value; } }
 
 
         [Description("Пароль пользователя на сервере")]
         [DisplayName("Пароль пользователя")]
         [Category("Сеть")]
-        public string IPServerPassword { set { } get { return null; } }
+        public string IPServerPassword { set { Parameter<StringParameter>().Value = value; } get { return Parameter<StringParameter>().Value; } }
 
 
 
@@ -233,13 +257,35 @@ namespace ESMConfigurator
         /// </summary>
         private class BoolTextConverter : BooleanConverter
         {
-            public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType) { return null; }
-            public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value) { return null; }
+            public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
+            {
+                if (destinationType == typeof(string) && value is bool)
+                {
+                    return (bool)value ? "Да" : "Нет";
+                }
+                return base.ConvertTo(context, culture, value, destinationType);
+            }
+            public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
+            {
+                if ("Да".Equals(value) || "Нет".Equals(value))
+                {
+                    return "Да".Equals(value);
+                }
+                return base.ConvertFrom(context, culture, value);
+            }
         }
 
         private class UShortConverter : UInt16Converter
         {
-            public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value) { return null; }
+            public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
+            {
+                string text = value as string;
+                if (text != null)
+                {
+                    return ushort.Parse(text.Trim(), NumberStyles.Integer, culture);
+                }
+                return base.ConvertFrom(context, culture, value);
+            }
         }
 
         /// <summary>
@@ -250,14 +296,28 @@ namespace ESMConfigurator
         {
             public override bool GetStandardValuesSupported(ITypeDescriptorContext context) { return true; }
             public override bool GetStandardValuesExclusive(ITypeDescriptorContext context) { return true; }
-            public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context) { return null; }
+            public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context) { return new StandardValuesCollection(new ushort[] { 0, 500, 100 }); }
 
             /// <summary>
             /// ConvertTo and ConvertFrom are overridden together so that displayed text and the
             /// stored ushort map to each other.
             /// </summary>
-            public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType) { return null; }
-            public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value) { return null; }
+            public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
+            {
+                if (destinationType == typeof(string) && value is ushort && (ushort)value == 0)
+                {
+                    return "Авто";
+                }
+                return base.ConvertTo(context, culture, value, destinationType);
+            }
+            public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
+            {
+                if ("Авто".Equals(value))
+                {
+                    return (ushort)0;
+                }
+                return base.ConvertFrom(context, culture, value);
+            }
         }
 
     }
